@@ -9,7 +9,7 @@ public class move : MonoBehaviour
     public Button zhonglibutton;
 
     [HideInInspector]
-    public static bool dirAcceleration;
+    public static bool dirAcceleration = true;
 
     /// <summary>
     /// 面朝方向
