@@ -130,6 +130,7 @@ public class MonHP : MonoBehaviour
         {
             return;
         }
+        GamepLevel._gamepLevel.allMonster -= 1;
         GamepLevel._gamepLevel.HowMonsNow(MaxmyHP);
         myHP = 0;
         Imdead = true;
@@ -146,8 +147,6 @@ public class MonHP : MonoBehaviour
         gameObject.GetComponent<CircleCollider2D>().enabled = false;
         gameObject.GetComponent<MonsterMove>().enabled = false;
 
-        GamepLevel._gamepLevel.allMonster -= 1;
-        
         // The effect is parented under the monster root, not this object, so it outlives the
         // Destroy.
         Instantiate(effectsMonsterDead, transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform).GetComponent<MonDeadeffect>().DeadAnim(id);
