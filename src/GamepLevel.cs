@@ -88,6 +88,7 @@ public class GamepLevel : MonoBehaviour
 
     public void LevelmakeMonster()
     {
+        isEndlessLevel = false;
         mytxt_controller = GetComponent<txt_controller>();
         // Getlevel_difficulty returns null for a level with no table row, so this throws when
         // gamelevel runs past the table.
@@ -443,6 +444,13 @@ public class GamepLevel : MonoBehaviour
 
 
         StartCoroutine(buguaiStart());//这要加，不然没法刷怪
+    }
+
+    void showlevelUI()
+    {
+        // The level-clear screen stops time until one of its buttons runs guoguanbutton.
+        guoguan.SetActive(true);
+        Time.timeScale = 0f;
     }
 
     void guoguanbutton()
