@@ -120,6 +120,7 @@ public static class Scene
         ice.myhitColl = iceHit;
 
         GameObject bulletPoison = Bullet("BulletPoison05");
+        bulletPoison.tag = "playerbullet01";
         bulletPoison.AddComponent<bulletPoison05>().prefabAoe_effects = blast;
 
         GameObject fireHit = HitArea("FireHit");

@@ -82,14 +82,24 @@ public abstract class Launch : IDisposable
         Wait(1);
     }
 
-    // A run with the level's timers stopped and the player held still, so a test sets the field itself.
-    protected static void QuietRun()
+    // A run with the level's timers stopped, the field cleared, the player held still and safe from monsters,
+    // so that a test sets the field itself.
+    protected static void QuietRun(bool keepHero = false)
     {
         StartRun();
+        ClearField(keepHero);
+    }
+
+    protected static void ClearField(bool keepHero = false)
+    {
         Level.StopAllCoroutines();
         foreach (MonHP m in Monsters)
             UnityEngine.Object.Destroy(m.gameObject);
+        if (!keepHero)
+            UnityEngine.Object.Destroy(Find("HeroForPlayer(Clone)"));
         eventhings.PlayerAllSpeed = 0;
+        Player.position = Vector3.zero;
+        PlayerHP._playerHP.wudi = true;
         Wait(0.1);
     }
 
