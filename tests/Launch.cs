@@ -71,8 +71,7 @@ public abstract class Launch : IDisposable
 
     protected static int Count(string name)
     {
-        return Host.Roots.Concat(new[] { eventhings.AllmonsterS_GameObject, eventhings.AllotherS_GameObject, eventhings.allbulletS_GameObject })
-            .SelectMany(r => r.GetComponentsInChildren<Transform>()).Count(t => t.name == name);
+        return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Count(t => t.name == name);
     }
 
     // A run as the player starts it: the start button, then the 0.8 s intro.
