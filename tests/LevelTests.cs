@@ -1,0 +1,68 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Job 14: numbered levels and the level-clear screen; then the split of the level's HP pool and the pickup table.
+public class LevelTests : Launch
+{
+    [Fact]
+    public void Job14_NumberedLevels()
+    {
+        QuietRun();
+        Spawn("Hero", 0, -1, eventhings.AllotherS_GameObject);
+        Find("LevelManager").SendMessage("LevelmakeMonster");
+        Wait(0.1);
+        Assert.NotEmpty(Monsters);
+        Assert.All(Monsters, m => Assert.InRange(m.MaxmyHP, 10, 13));
+
+        for (int i = 0; i < 40 && Text("LevelText") != "2"; i++)
+        {
+            foreach (MonHP m in Monsters)
+                m.ImGOtoDead();
+            Wait(0.5);
+        }
+        Assert.Equal("2", Text("LevelText"));
+        Assert.Empty(eventhings.heroTranS);
+        Assert.Equal(0, Count("Hero(Clone)"));
+        Assert.NotNull(Find("GuoGuan"));
+        Assert.Equal(0f, Time.timeScale);
+
+        Click("GuoGuanButton1");
+        Assert.Null(Find("GuoGuan"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(4.8f, CameraSize);
+        NoErrors();
+    }
+
+    [Fact]
+    public void LastMonsterOfTheLevelTakesTheRestOfThePool()
+    {
+        QuietRun();
+        Level.LevelmakeMonster();
+        Wait(3 * eventhings.makeMoninterval + 0.5f);
+        MonHP[] all = Monsters;
+        Assert.Equal(100L, all.Sum(m => m.myHP));
+        Assert.Equal(0L, Level.thislevelMonsterNowHP);
+        Assert.Single(all, m => m.myHP < 10);
+        int count = all.Length;
+        Wait(2 * eventhings.makeMoninterval);
+        Assert.Equal(count, Monsters.Length);
+    }
+
+    [Fact]
+    public void PickupTableFiresEachRowOnce()
+    {
+        QuietRun();
+        eventhings.herobuffS = new[,] { { 1, 100, 2, 2 }, { 2, 100, 1, 1 }, { 3, 0, 1, 1 } };
+        int Pickups() { return Count("HeroPickup(Clone)") + Count("Hero(Clone)"); }
+        Level.LevelmakeMonster();
+        Wait(0.9);
+        Assert.Equal(0, Pickups());
+        Wait(0.3);
+        Assert.Equal(2, Pickups());
+        Wait(1);
+        Assert.Equal(3, Pickups());
+        Wait(5);
+        Assert.Equal(3, Pickups());
+    }
+}
