@@ -49,7 +49,7 @@ public static class eventhings
     #endregion
 
     #region 主角和伙伴
-    public static int playerhp = 3;
+    public static int playerhp = 5;
     public static float playerMoveSpeed = 4f;
     /// <summary>Tilt control: tilt x 0.5, speed 10 and delta 0.02 move 0.1 on x.</summary>
     public static float speeddirAcceleration = 10f;
@@ -61,13 +61,13 @@ public static class eventhings
     /// <summary>Slerp fraction per frame when a hero turns to its target.</summary>
     public static float Attackrotation = 0.3f;
     public static float MinSeekEnemy = 0.5f;
-    public static float MaxSeekEnemy = 7f;
+    public static float MaxSeekEnemy = 5f;
     /// <summary>Growth of the seek circle per frame.</summary>
     public static float SeekEnemyTime = 0.1f;
     #endregion
 
     #region 怪物
-    public static float MonsterAllSpeed = 1f;
+    public static float MonsterAllSpeed = 0.8f;
     /// <summary>Base 2 gives 1.54 to 2.6 after the ±30% roll.</summary>
     public static float MonsterMoveSpeed01 = 2f;
     public static float MonsterMoveSpeed03 = 1f;

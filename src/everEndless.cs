@@ -3,12 +3,12 @@
 /// </summary>
 public static class everEndless
 {
-    public static int meiboMinCount = 3;
-    public static int meiboMaxCount = 6;
+    public static int meiboMinCount = 2;
+    public static int meiboMaxCount = 4;
     /// <summary>Every passEndlesslevelup levels a wave gains passEndlesslevelupMon monsters: level 7 gives 4 more.</summary>
     public static int passEndlesslevelup = 3;
     public static int passEndlesslevelupMon = 2;
-    public static float makeMonintervalEndless = 4f;
+    public static float makeMonintervalEndless = 5f;
     public static int theMaxMonsters = 40;
 
     /// <summary>Percent chance of a nest each makeMonEndlessXunluo seconds after level 3.</summary>
@@ -16,19 +16,19 @@ public static class everEndless
     public static float makeMonEndlessXunluo = 5f;
 
     // Bursts at the start and at 10, 40, 60 and 90 percent of the bar.
-    public static int meiboMinCount0 = 4;
-    public static int meiboMaxCount0 = 7;
-    public static int meiboMinCount10 = 3;
-    public static int meiboMaxCount10 = 6;
-    public static int meiboMinCount40 = 4;
-    public static int meiboMaxCount40 = 7;
-    public static int meiboMinCount60 = 5;
-    public static int meiboMaxCount60 = 8;
-    public static int meiboMinCount90 = 6;
-    public static int meiboMaxCount90 = 9;
+    public static int meiboMinCount0 = 3;
+    public static int meiboMaxCount0 = 5;
+    public static int meiboMinCount10 = 2;
+    public static int meiboMaxCount10 = 4;
+    public static int meiboMinCount40 = 3;
+    public static int meiboMaxCount40 = 5;
+    public static int meiboMinCount60 = 3;
+    public static int meiboMaxCount60 = 6;
+    public static int meiboMinCount90 = 4;
+    public static int meiboMaxCount90 = 7;
 
     public static int maxHerobuff = 3;
-    public static float makeHerobuffTime = 8f;
+    public static float makeHerobuffTime = 6f;
     public static int makebuffMax01 = 2;
     public static float makebufftime = 10f;
     public static int makebuffMax02 = 3;

@@ -38,15 +38,13 @@ public class LevelTests : Launch
     public void LastMonsterOfTheLevelTakesTheRestOfThePool()
     {
         QuietRun();
+        eventhings.maxMonsterHP = eventhings.minMonsterHP = 8;
         Level.LevelmakeMonster();
-        Wait(3 * eventhings.makeMoninterval + 0.5f);
-        MonHP[] all = Monsters;
-        Assert.Equal(100L, all.Sum(m => m.myHP));
+        Wait(4 * eventhings.makeMoninterval + 0.5f);
+        Assert.Equal(new long[] { 4, 12, 12, 12, 12, 12, 12, 12, 12 }, Monsters.Select(m => m.myHP).OrderBy(hp => hp));
         Assert.Equal(0L, Level.thislevelMonsterNowHP);
-        Assert.Single(all, m => m.myHP < 10);
-        int count = all.Length;
         Wait(2 * eventhings.makeMoninterval);
-        Assert.Equal(count, Monsters.Length);
+        Assert.Equal(9, Monsters.Length);
     }
 
     [Fact]

@@ -44,10 +44,10 @@ public class ShootingTests : Launch
                 Assert.Equal(Vector3.zero, Find("LightBeam(Clone)").transform.localScale);
         }
 
-        // A target beyond MaxSeekEnemy is dropped.
+        // A target beyond MaxSeekEnemy is dropped, and one beyond the seek circle (scaled with the hero) not found again.
         Gun.gunID = 1;
         MonHP far = Target();
-        far.transform.position = new Vector3(0, eventhings.MaxSeekEnemy + 1);
+        far.transform.position = new Vector3(0, eventhings.MaxSeekEnemy * 1.3f + 1.5f);
         Wait(1);
         Assert.True(Gun.traget == null);
         NoErrors();

@@ -85,11 +85,11 @@ public class SmallPartsTests : Launch
         QuietRun();
         PlayerHP._playerHP.wudi = false;
         SpawnMonster("NewMonster01", 5, 5).GetComponent<MonHP>().ImGOtoDead();
-        Find("PlayerHit").SendMessage("hitPlayer", 3);
+        Find("PlayerHit").SendMessage("hitPlayer", eventhings.playerhp);
         Click("CoinButton");
         PlayerPrefs.SetInt("体力", 5);
         Click("TiliButton");
-        Find("PlayerHit").SendMessage("hitPlayer", 3);
+        Find("PlayerHit").SendMessage("hitPlayer", eventhings.playerhp);
         Wait(3.1);
         Assert.Contains("Umeng: Event HB_2001 1", Log);
         Assert.Contains("Umeng: Event HB_2002 1", Log);

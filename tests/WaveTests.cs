@@ -24,7 +24,7 @@ public class WaveTests : Launch
         Wait(1.6);
         Player.position = Vector3.zero;
         int before = Monsters.Length;
-        Level.HowMonsNow(10);
+        Level.HowMonsNow(Level.thislevelMonsterMaxHP / 10);
         Wait(2.1);
         Assert.InRange(Monsters.Length - before, everEndless.meiboMinCount10, everEndless.meiboMaxCount10);
 
@@ -79,7 +79,7 @@ public class WaveTests : Launch
         // A kill: the count, the death effect, the bar.
         chaser.Hpless(7);
         Assert.Equal(alive, Level.allMonster);
-        Assert.Equal(0.1f, Picture("ExpBar").fillAmount, 3);
+        Assert.Equal(10f / Level.thislevelMonsterMaxHP, Picture("ExpBar").fillAmount, 3);
         MonDeadeffect dead = Find("AllmonsterS").GetComponentInChildren<MonDeadeffect>();
         Assert.True(dead.GetComponent<Animator>().WasTriggered("blue"));
         Wait(0.4);
@@ -96,7 +96,7 @@ public class WaveTests : Launch
         QuietRun();
         SpawnMonster("NewMonster01", 5, 5);
         SpawnMonster("NewMonster02", -5, 5);
-        Level.HowMonsNow(100);
+        Level.HowMonsNow(Level.thislevelMonsterMaxHP);
         Assert.Equal("2", Text("LevelText"));
         Assert.Equal(0f, Picture("ExpBar").fillAmount);
         Assert.NotNull(Find("LevelUpText(Clone)"));
