@@ -140,6 +140,15 @@ public class DeathTests : Launch
     }
 
     [Fact]
+    public void CountdownReadsAsMinutesAndSeconds()
+    {
+        Assert.Equal("7:30", TssSystem.ChangeStrToTime("7.5"));
+        Assert.Equal("7:15", TssSystem.ChangeStrToTime("7.25"));
+        Assert.Equal("7:00", TssSystem.ChangeStrToTime("7"));
+        Assert.Equal("7:00", TssSystem.ChangeStrToTime("7."));
+    }
+
+    [Fact]
     public void OfflineTimeCatchesUpStamina()
     {
         Closed(2, 4, 24);
