@@ -399,8 +399,7 @@ public static class Scene
         GameObject card = Picture(Ui("WallCard", fightUI, 100, 1300), "wall_card");
         card.AddComponent<Card_prefab>().wallPrefab = wall;
 
-        // The level-clear screen sits above both screens.
-        GameObject guoguan = Picture(Ui("GuoGuan", canvas, 540, 960), "level_clear");
+        GameObject guoguan = Picture(Ui("GuoGuan", fightUI, 540, 960), "level_clear");
         Button guoguan1 = Button("GuoGuanButton1", guoguan, -200, -200, "next");
         Button guoguan2 = Button("GuoGuanButton2", guoguan, 200, -200, "home");
 
