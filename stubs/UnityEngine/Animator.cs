@@ -37,8 +37,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[name] = value; }
 
-        public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
-
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 
         public bool IsPlaying(string state) { return playing.ContainsKey(state); }

@@ -93,10 +93,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
 
         public static float deltaTime { get; internal set; }
-
-        public static float fixedDeltaTime { get { return Host.FixedStep; } }
-
-        public static float time { get { return (float)now; } }
     }
 
     public enum RuntimePlatform

@@ -13,8 +13,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
-
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Transform parent
@@ -40,7 +38,7 @@ namespace UnityEngine
             set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
         }
@@ -65,12 +63,12 @@ namespace UnityEngine
                 rotation = q * rotation;
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 s = lossyScale;
             Vector3 d = Quaternion.Inverse(rotation) * (point - position);
