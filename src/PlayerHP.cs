@@ -40,10 +40,9 @@ public class PlayerHP : MonoBehaviour
             myNowMeHP--;
         }
         //玩家没有血了结束游戏，调用游戏失败界面
-        if (myNowMeHP <= 0)
+        if (!wudi & myNowMeHP <= 0)
         {
-            // uiGameOver then raises timeScale to 0.01 so its countdown can run.
-            Time.timeScale = 0;
+            // uiGameOver slows time to 0.01 for its countdown, once a death; wudi below keeps this block to once a death too.
             UIGameOver._UIGameOver.uiGameOver();
             wudi = true;
             // This gives two scaled seconds of invincibility after dying.

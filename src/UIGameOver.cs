@@ -185,6 +185,7 @@ public class UIGameOver : MonoBehaviour
         //各种经验归零
         GamepLevel._gamepLevel.myEXP = 0;
         GamepLevel._gamepLevel.gameEndlessLevel = 1;
+        PlayerHP._playerHP.myNowMeHP = eventhings.playerhp;
         //开启开始页面显示
         stateUI.SetActive(true);
         UIstat._uIstat.UIreduction();
@@ -209,6 +210,7 @@ public class UIGameOver : MonoBehaviour
     {
         GamepLevel._gamepLevel.allbuffS = 0;
         GamepLevel._gamepLevel.nowMaxheroBuff = 0;
+        GamepLevel._gamepLevel.allMonster = 0;
         // Destroy is deferred to the end of the frame, so indexes stay valid while the loop runs
         // over the captured count.
         int num = eventhings.allbulletS_GameObject.transform.childCount;

@@ -29,6 +29,10 @@ public class DeathTests : Launch
         Assert.Equal(0.01f, Time.timeScale);
         Assert.Equal("3s", Text("Countdown"));
         Assert.Equal("100", Text("ResCoin1"));
+        // A monster that touches the dead player does not stop the countdown.
+        SpawnMonster("NewMonster01", Player.position.x, Player.position.y);
+        Wait(2.1);
+        Assert.Equal("1s", Text("Countdown"));
 
         Click("TiliButton");
         Assert.Null(Find("GameOverUI"));
@@ -37,7 +41,12 @@ public class DeathTests : Launch
         Assert.Equal(eventhings.playerhp, PlayerHP._playerHP.myNowMeHP);
         Assert.False(Find("PlayerHit").GetComponent<CircleCollider2D>().enabled);
 
-        Die();
+        // Several monsters on the player as it dies: the countdown still runs to the results screen.
+        Wait(3.1);
+        for (int i = 0; i <= eventhings.playerhp; i++)
+            SpawnMonster("NewMonster01", Player.position.x, Player.position.y);
+        Wait(0.1);
+        Assert.NotNull(Find("GameOverUI"));
         Wait(1.1);
         Assert.Equal("2s", Text("Countdown"));
         Wait(2);
@@ -56,6 +65,7 @@ public class DeathTests : Launch
         Assert.Equal("1", Text("CoinText"));
         Assert.Equal("4", Text("VitalityText"));
         Assert.Equal("1", Text("TopKillText"));
+        Assert.Equal(eventhings.playerhp, PlayerHP._playerHP.myNowMeHP);
         Wait(0.1);
         Assert.Empty(Monsters);
         Assert.Null(Find("HeroForPlayer(Clone)"));

@@ -8,6 +8,13 @@ public class LevelTests : Launch
     [Fact]
     public void Job14_NumberedLevels()
     {
+        // After a run that ends with monsters on the field.
+        StartRun();
+        Wait(2.5);
+        Assert.NotEmpty(Monsters);
+        Find("PlayerHit").SendMessage("hitPlayer", eventhings.playerhp);
+        Wait(3.1);
+        Click("EndGameButton");
         QuietRun();
         Spawn("Hero", 0, -1, eventhings.AllotherS_GameObject);
         Find("LevelManager").SendMessage("LevelmakeMonster");
