@@ -107,17 +107,24 @@ public static class Program
     {
         foreach (GameObject root in Host.Roots.Where(r => r.activeInHierarchy && r.GetComponent<Canvas>() != null))
             ShowUi(root, "");
-        foreach (string container in new[] { "AllmonsterS", "AllotherS", "AllbulletS" })
+        foreach (string container in new[] { "AllmonsterS", "AllotherS", "AllbulletS", "Allwalls" })
         {
             Transform t = GameObject.Find(container).transform;
             var items = Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).Where(c => c.gameObject.activeSelf);
             Console.WriteLine(container + ": " + string.Join(", ", items.Select(Describe)));
         }
+        var others = Host.Roots.Where(r => r.activeSelf && r.name.EndsWith("(Clone)")).Select(r => r.transform);
+        Console.WriteLine("others: " + string.Join(", ", others.Select(Describe)));
         Transform player = eventhings.playercq.transform;
         Console.WriteLine("player " + Position(player) + " facing " + player.rotation.eulerAngles.z.ToString("F0", CultureInfo.InvariantCulture)
+            + " " + Colour(player.GetComponent<SpriteRenderer>().color)
             + ", chain: " + string.Join(" ", eventhings.heroTranS.Where(h => h != null).Select(Position)));
-        Console.WriteLine("camera size " + Camera.main.orthographicSize.ToString("F2", CultureInfo.InvariantCulture)
+        Transform camera = Camera.main.transform;
+        float angle = camera.rotation.eulerAngles.z;
+        Console.WriteLine("camera size " + Camera.main.orthographicSize.ToString("F2", CultureInfo.InvariantCulture) + " at " + Position(camera)
+            + " angle " + (int)Math.Round(angle > 180 ? angle - 360 : angle)
             + ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+        Console.WriteLine("back camera at " + Position(GameObject.Find("BackCamera").transform));
         Console.WriteLine("gui: " + string.Join(", ", Host.GuiButtons.Select(b => "[" + b + "]")));
         Console.WriteLine("clips: " + string.Join(", ", Host.PlayedClips.GroupBy(c => c).Select(g => g.Key + " x" + g.Count())));
         Host.PlayedClips.Clear();
@@ -129,7 +136,7 @@ public static class Program
         Image image = go.GetComponent<Image>();
         string picture = image == null ? "" : string.Format(CultureInfo.InvariantCulture, " [{0} fill {1:F2} alpha {2:F2}]",
             image.sprite == null ? "-" : image.sprite.name, image.fillAmount, image.color.a);
-        Console.WriteLine(indent + go.name + text + picture);
+        Console.WriteLine(indent + go.name + text + picture + " " + Position(go.transform));
         for (int i = 0; i < go.transform.childCount; i++)
         {
             GameObject child = go.transform.GetChild(i).gameObject;
@@ -138,10 +145,17 @@ public static class Program
         }
     }
 
+    // A world object: name, position, its HP text or, for a wall, its colour.
     static string Describe(Transform t)
     {
         TextMeshProUGUI hp = t.GetComponentInChildren<TextMeshProUGUI>();
-        return t.name + " " + Position(t) + (hp == null ? "" : " hp " + hp.text);
+        SpriteRenderer art = t.parent != null && t.parent.name == "Allwalls" ? t.GetComponent<SpriteRenderer>() : null;
+        return t.name + " " + Position(t) + (hp == null ? "" : " hp " + hp.text) + (art == null ? "" : " " + Colour(art.color));
+    }
+
+    static string Colour(Color c)
+    {
+        return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", c.r, c.g, c.b, c.a);
     }
 
     static string Position(Transform t)

@@ -388,7 +388,7 @@ public static class Scene
         GameObject expBar = Picture(Ui("ExpBar", fightUI, 540, 1860), "exp_bar");
         Label("LevelText", expBar, 0, 0);
 
-        GameObject skillPanel = Picture(Ui("SkillPointPanel", fightUI, 540, -200), "skill_points");
+        GameObject skillPanel = Picture(Ui("SkillPointPanel", fightUI, 540, -150), "skill_points");
         var levelup = skillPanel.AddComponent<LevelupForSkill>();
         levelup.uilevelupskill = skillPanel;
         levelup.button1 = Button("SkillPoint1", skillPanel, -300, 0, "skill_point");

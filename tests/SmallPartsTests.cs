@@ -40,6 +40,7 @@ public class SmallPartsTests : Launch
         Wait(1.2);
         float up = Find("SkillPointPanel").transform.position.y;
         Assert.InRange(up - down, 170f, 200f);
+        Assert.True(down < 0 && up > 0, "below the screen, then on it");
         Assert.Equal("技能点：3 点", Text("SkillPointText"));
         foreach (string button in new[] { "SkillPoint1", "SkillPoint2", "SkillPoint3" })
             Click(button);
