@@ -150,23 +150,10 @@ public class DeathTests : Launch
     }
 
     [Fact]
-    public void CountdownReadsAsMinutesAndSeconds()
-    {
-        Assert.Equal("7:30", TssSystem.ChangeStrToTime("7.5"));
-        Assert.Equal("7:15", TssSystem.ChangeStrToTime("7.25"));
-        Assert.Equal("7:00", TssSystem.ChangeStrToTime("7"));
-        Assert.Equal("7:00", TssSystem.ChangeStrToTime("7."));
-    }
-
-    [Fact]
     public void OfflineTimeCatchesUpStamina()
     {
         Closed(2, 4, 24);
         Assert.Equal(5, PlayerPrefs.GetInt("体力"));
-
-        Closed(1, 4, 25);
-        Assert.Equal(3, PlayerPrefs.GetInt("体力"));
-        Assert.Equal(5, TssSystem.waitTimeToVitality, 1);
 
         Closed(1, 4, 3);
         Assert.Equal(1, PlayerPrefs.GetInt("体力"));

@@ -34,7 +34,6 @@ public abstract class Launch : IDisposable
 
     protected static void Relaunch()
     {
-        UnityEngine.Random.InitState(7);
         Scene.Load();
         Host.Frame();
     }

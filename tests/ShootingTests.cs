@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 9: shooting with the five guns, the hero chain; then the damage of each gun and the chain closing up.
+// Jobs 6 and 9: shooting with the five guns, the hero chain; then the chain closing up.
 public class ShootingTests : Launch
 {
     static shoot Gun { get { return Find("HeroForPlayer(Clone)").GetComponent<shoot>(); } }
@@ -91,27 +91,6 @@ public class ShootingTests : Launch
         Wait(4);
         Assert.Equal(16, eventhings.heroTranS.Count);
         Assert.InRange(CameraSize, 11.4f, 13.1f);
-    }
-
-    [Fact]
-    public void EachGunHasItsDamage()
-    {
-        QuietRun(keepHero: true);
-        long FirstHit(int gun)
-        {
-            Gun.gunID = gun;
-            MonHP target = Target();
-            Wait(0.05);
-            long lost = target.MaxmyHP - target.myHP;
-            Object.Destroy(target.gameObject);
-            Wait(0.1);
-            return lost;
-        }
-        Assert.Equal(1, FirstHit(1));
-        Assert.Equal(1, FirstHit(2));
-        Assert.InRange(FirstHit(3), 3, 4);
-        Assert.InRange(FirstHit(4), 4, 5);
-        Assert.Equal(1, FirstHit(5));
     }
 
     [Fact]

@@ -87,7 +87,7 @@ public class SkillTests : Launch
         TakeBuff(6);
         Assert.Equal(everSkillS.chargeSpeed, eventhings.PlayerAllSpeed);
         Assert.True(Find("PlayerAttack").GetComponent<CircleCollider2D>().enabled);
-        Assert.Contains(hero.GetComponentsInChildren<Animator>(), a => a.GetBool("charge_streak"));
+        Assert.NotNull(hero.GetComponentInChildren<followTarget_skill06>());
         MonHP rammed = Monster(Player.position.x, Player.position.y);
         Wait(0.1);
         Assert.True(rammed.myHP <= rammed.MaxmyHP - everSkillS.tornadoAttPoint);

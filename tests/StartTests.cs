@@ -63,7 +63,8 @@ public class StartTests : Launch
         Assert.True(Picture("Logo").color.a < 0.7f);
         ColorUtility.TryParseHtmlString("#FFD100", out Color yellow);
         Assert.Equal(yellow, Player.GetComponent<SpriteRenderer>().color);
-        Assert.Contains(Host.Roots, r => r.name == "WudiChong(Clone)" && r.GetComponent<Animator>().GetBool("unbreakable_shield"));
+        Assert.Contains(Host.Roots, r => r.name == "WudiChong(Clone)" && r.GetComponent<followTarget_skill06>().target == Player);
+        Assert.False(Find("PlayerHit").GetComponent<CircleCollider2D>().enabled);
         Assert.Equal("", Text("LevelText"));
 
         Wait(0.4);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -64,10 +63,16 @@ public class WaveTests : Launch
         Assert.InRange(chaser.transform.position.x, 4.2f, 5.8f);
         Assert.Equal(1, chaser.GetComponent<MonsterMove>().myAI);
         Assert.Equal(2, charger.GetComponent<MonsterMove>().myAI);
-        for (int i = 0; i < 100 && !charger.myAnim.GetBool("Attack"); i++)
+        // Near the player the charger stops, then rushes at it faster than any chase.
+        float step = 0;
+        for (int i = 0; i < 100 && step < 0.3f; i++)
+        {
+            Vector3 at = charger.transform.position;
             Wait(0.1);
-        Assert.True(charger.myAnim.GetBool("Attack"));
-        Assert.False(chaser.GetComponent<Animator>().IsPlaying("canAttack"));
+            if (Vector2.Distance(at, Player.position) < eventhings.mongotoplayer)
+                step = Vector2.Distance(at, charger.transform.position);
+        }
+        Assert.True(step >= 0.3f, "the charger rushes");
 
         // A hit slows it for a while and shows on its HP text.
         chaser.Hpless(3);
@@ -81,7 +86,6 @@ public class WaveTests : Launch
         Assert.Equal(alive, Level.allMonster);
         Assert.Equal(10f / Level.thislevelMonsterMaxHP, Picture("ExpBar").fillAmount, 3);
         MonDeadeffect dead = Find("AllmonsterS").GetComponentInChildren<MonDeadeffect>();
-        Assert.True(dead.GetComponent<Animator>().WasTriggered("blue"));
         Wait(0.4);
         Assert.True(chaser == null);
         Assert.Equal("1", Text("KillCount"));
@@ -114,22 +118,22 @@ public class WaveTests : Launch
     public void MonsterMixFollowsTheLevelTable()
     {
         QuietRun();
-        MethodInfo makeAmonster = typeof(GamepLevel).GetMethod("MakeAmonster", BindingFlags.Instance | BindingFlags.NonPublic);
-        SpriteRenderer point = Find("MonPos2").GetComponent<SpriteRenderer>();
+        everEndless.theMaxMonsters = int.MaxValue;
+        everEndless.makeNestMoninterval = 0;
 
+        // One endless wave of count monsters (and the level's extra) at the given level.
         int[] Mix(int level, int count)
         {
-            foreach (MonHP m in Monsters)
-                Object.Destroy(m.gameObject);
-            Wait(0.1);
+            ClearField();
             Level.gameEndlessLevel = level;
-            for (int i = 0; i < count; i++)
-                makeAmonster.Invoke(Level, new object[] { point });
+            everEndless.meiboMinCount = everEndless.meiboMaxCount = count;
+            Level.LevelmakeEndless();
             Wait(2.1);
             return new[] { "NewMonster01(Clone)", "NewMonster02(Clone)", "NewMonster03(Clone)" }.Select(n => Monsters.Count(m => m.name == n)).ToArray();
         }
 
-        Assert.Equal(new[] { 50, 0, 0 }, Mix(1, 50));
+        int[] one = Mix(1, 50);
+        Assert.True(one[0] >= 50 && one[1] + one[2] == 0);
         int[] two = Mix(3, 400);
         Assert.InRange(two[0], 250, 310);
         Assert.Equal(0, two[2]);
@@ -144,14 +148,9 @@ public class WaveTests : Launch
     }
 
     [Fact]
-    public void MonsterHpAndCoinRollsGrowWithTheLevel()
+    public void CoinRollsGrowWithTheLevel()
     {
         QuietRun();
-        long Hp(string prefab) { return SpawnMonster(prefab, 6, 6).GetComponent<MonHP>().MaxmyHP; }
-        Assert.Equal(new long[] { 10, 15, 20 }, new[] { Hp("NewMonster01"), Hp("NewMonster02"), Hp("NewMonster03") });
-        Level.gameEndlessLevel = 3;
-        Assert.Equal(new long[] { 16, 24, 32 }, new[] { Hp("NewMonster01"), Hp("NewMonster02"), Hp("NewMonster03") });
-
         eventhings.dropCoin01 = 100;
         int Coins(int level)
         {

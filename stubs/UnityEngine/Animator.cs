@@ -1,5 +1,5 @@
-// Stand-in for Unity's Animator and StateMachineBehaviour. Parameters are kept; states named after a parameter
-// stand in for the controller asset: a bool enters and exits its state, a trigger enters it for the state's length.
+// Stand-in for Unity's Animator and StateMachineBehaviour. States named after a parameter stand in for the
+// controller asset: a bool enters and exits its state, a trigger enters it for the state's length.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,9 +23,6 @@ namespace UnityEngine
             internal StateMachineBehaviour[] behaviours;
         }
 
-        Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        HashSet<string> triggers = new HashSet<string>();
         Dictionary<string, State> states = new Dictionary<string, State>();
         Dictionary<string, float> playing = new Dictionary<string, float>();
 
@@ -35,15 +32,11 @@ namespace UnityEngine
             states[parameter] = new State { length = length, behaviours = behaviours };
         }
 
-        public void SetFloat(string name, float value) { floats[name] = value; }
-
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
-
-        public bool IsPlaying(string state) { return playing.ContainsKey(state); }
+        // Float parameters feed only the controller's blend of clips, which placeholders have none of.
+        public void SetFloat(string name, float value) { }
 
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
             if (value && !playing.ContainsKey(name))
                 Enter(name, 0f);
             else if (!value && playing.ContainsKey(name))
@@ -52,7 +45,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
             if (states.TryGetValue(name, out State s))
             {
                 if (playing.ContainsKey(name))
@@ -61,8 +53,6 @@ namespace UnityEngine
                     Enter(name, s.length);
             }
         }
-
-        public bool WasTriggered(string name) { return triggers.Contains(name); }
 
         void Enter(string name, float length)
         {
@@ -102,9 +92,6 @@ namespace UnityEngine
         internal override Component CloneState()
         {
             var a = (Animator)base.CloneState();
-            a.floats = new Dictionary<string, float>(floats);
-            a.bools = new Dictionary<string, bool>(bools);
-            a.triggers = new HashSet<string>(triggers);
             a.playing = new Dictionary<string, float>();
             return a;
         }

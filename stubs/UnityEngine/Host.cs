@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Roots { get { return roots; } }
 
-        // A fresh launch: the old scene is gone, time starts again, PlayerPrefs are read again from their file.
+        // A fresh launch: the old scene is gone, time and Random start again, PlayerPrefs are read again from their file.
         public static void Reset()
         {
             foreach (GameObject root in roots)
@@ -71,6 +71,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Time.deltaTime = 0;
             Physics2D.Reset();
+            Random.InitState(7);
             PlayerPrefs.Reload();
             Input.acceleration = Vector3.zero;
             PlayedClips.Clear();
@@ -362,7 +363,7 @@ namespace UnityEngine
                 Call(s, m, Arguments(m, value));
             }
             if (!received)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("no method " + methodName + " on " + go.name);
         }
 
         static object[] Arguments(MethodInfo m, object value)
@@ -400,7 +401,7 @@ namespace UnityEngine
             }
             else if (obj is Transform)
             {
-                Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
+                Debug.LogError("a transform stays with its object: " + obj.name);
             }
             else if (obj is Component c)
             {
@@ -434,7 +435,7 @@ namespace UnityEngine
         internal static T Instantiate<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
         {
             if (Object.IsNull(original))
-                throw new ArgumentException("The Object you want to instantiate is null.");
+                throw new ArgumentException("nothing to clone");
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone = CloneTree(source, map);
@@ -642,7 +643,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("no coroutine on inactive object " + owner.name);
                 return null;
             }
             var c = new Coroutine { owner = owner, routine = routine };
@@ -708,7 +709,7 @@ namespace UnityEngine
             MethodInfo m = Method(owner.GetType(), name, 0);
             if (m == null)
             {
-                Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + name + " couldn't be called.");
+                Debug.LogError("no method " + name + " on " + owner.GetType().Name + " to invoke");
                 return;
             }
             invocations.Add(new Invocation { owner = owner, method = m, at = Time.now + time, rate = repeatRate });

@@ -209,8 +209,8 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        // Host side: a fixed seed makes a run repeatable.
-        public static void InitState(int seed)
+        // Host side: every launch starts from the same seed, so a run repeats.
+        internal static void InitState(int seed)
         {
             generator = new System.Random(seed);
         }

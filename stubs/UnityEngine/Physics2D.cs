@@ -87,15 +87,11 @@ namespace UnityEngine
         public GameObject gameObject { get { return collider.gameObject; } }
     }
 
+    // One flag: every axis held; its complement frees them all.
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
-        FreezePositionX = 1,
-        FreezePositionY = 2,
-        FreezePosition = 3,
-        FreezeRotation = 4,
-        FreezeAll = 7
+        FreezeAll = 1
     }
 
     public class Rigidbody2D : Component
