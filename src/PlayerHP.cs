@@ -42,7 +42,7 @@ public class PlayerHP : MonoBehaviour
         //玩家没有血了结束游戏，调用游戏失败界面
         if (!wudi & myNowMeHP <= 0)
         {
-            // uiGameOver slows time to 0.01 for its countdown, once a death; wudi below keeps this block to once a death too.
+            // uiGameOver slows time to 0.01 for its countdown; wudi below keeps this block to once a death.
             UIGameOver._UIGameOver.uiGameOver();
             wudi = true;
             // This gives two scaled seconds of invincibility after dying.
