@@ -683,10 +683,10 @@ public class GamepLevel : MonoBehaviour
         yield return new WaitForSeconds(f);
         var a = Instantiate(whtchMon, pos.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
         a.GetComponent<MonHP>().id = iD;
-        // A monster landing within 2 units of the player is removed at once, after it was already
-        // counted.
+        // A monster landing within 2 units of the player is removed at once and counted off again.
         if (Vector2.Distance(a.transform.position, eventhings.playerPos) <= 2f)
         {
+            allMonster -= 1;
             Destroy(a);
         }
 

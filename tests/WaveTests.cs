@@ -13,10 +13,12 @@ public class WaveTests : Launch
         Vector3 corner = Find("MonPos1").transform.position;
         Player.position = corner;
         everEndless.makeMonintervalEndless = 1000;
+        eventhings.randomMonRange = 1;
         Level.LevelmakeEndless();
         Wait(2.1);
         Assert.Contains(Monsters, m => m.name == "NewMonster01(Clone)");
         Assert.All(Monsters, m => Assert.True(Vector2.Distance(m.transform.position, corner) > 2f));
+        Assert.Equal(Monsters.Length, Level.allMonster);
         Assert.NotNull(Find("HeroPickup(Clone)"));
 
         // The burst at 10% of the bar.
