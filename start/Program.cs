@@ -113,7 +113,7 @@ public static class Program
             var items = Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).Where(c => c.gameObject.activeSelf);
             Console.WriteLine(container + ": " + string.Join(", ", items.Select(Describe)));
         }
-        Console.WriteLine("monsters present " + GameObject.Find("AllmonsterS").GetComponentsInChildren<MonHP>().Length
+        Console.WriteLine("monsters present " + eventhings.AllmonsterS_GameObject.GetComponentsInChildren<MonHP>().Length
             + ", counted " + GamepLevel._gamepLevel.allMonster);
         var others = Host.Roots.Where(r => r.activeSelf && r.name.EndsWith("(Clone)")).Select(r => r.transform);
         Console.WriteLine("others: " + string.Join(", ", others.Select(Describe)));
