@@ -143,21 +143,21 @@ public class TssSystem : MonoBehaviour
             {
                 PlayerPrefs.SetInt("体力",maxVitality);
             }
-            else if(dTime < alltime && dTime > getVitalityTime)
+            else if(dTime < alltime && dTime > PlayerPrefs.GetFloat("退出时倒计时"))
             {
                 // 退出游戏时间大于增加1点体力时间
-                int aconst = (int)(dTime / getVitalityTime) + PlayerPrefs.GetInt("体力");
+                int aconst = (int)((dTime - PlayerPrefs.GetFloat("退出时倒计时")) / getVitalityTime) + 1 + PlayerPrefs.GetInt("体力");
                 // Example: stamina 2 of 5, saved countdown 4, offline 17. Then alltime is 4 + 2×10
-                // = 24, stamina becomes 2 + 1 = 3, and 7 minutes carry over. Offline 24 or more
-                // fills stamina.
+                // = 24, the countdown gives one point at 4 and another at 14, so stamina becomes 4
+                // and 7 minutes remain to the next. Offline 24 or more fills stamina.
                 PlayerPrefs.SetInt("体力",aconst);
                 // 获取到血量之后 增加体力系统的 代加载时间
-                youliang = dTime % getVitalityTime;
+                youliang = getVitalityTime - (dTime - PlayerPrefs.GetFloat("退出时倒计时")) % getVitalityTime;
             }
             else
             // 退出游戏时间小于增加1点血量时间
             {
-                youliang = dTime;
+                youliang = PlayerPrefs.GetFloat("退出时倒计时") - dTime;
             }
 
             waitTimeToVitality = youliang;
@@ -204,8 +204,9 @@ public class TssSystem : MonoBehaviour
 
 
     /// <summary>
-    /// Turns decimal minutes into "m:ss" by taking two digits from fraction×60/100. Example: "7.5"
-    /// gives 0.5×60/100 = 0.3, then "0.300", then "30", so "7:30". "7.25" gives "7:15".
+    /// Turns decimal minutes into "m:ss" by taking two digits from fraction×60/100, written with
+    /// eight decimals. Example: "7.5" gives 0.5×60/100 = 0.3, then "0.3000000000", then "30", so
+    /// "7:30". "7.25" gives "7:15".
     /// </summary>
     public static string ChangeStrToTime(string decimaTime)
     {
@@ -230,7 +231,7 @@ public class TssSystem : MonoBehaviour
                 //如果不为空 就进行数据的相关处理
                 //首先把字符串变为浮点型
                 //然后乘以60 把它变为分钟
-                       decima = (double.Parse("0." + decima) * 60 / 100) +"00";
+                       decima = (double.Parse("0." + decima) * 60 / 100).ToString("F8") +"00";
                        decima = decima.Substring(2,2);
             }
             //然后把小时和分钟用：进行拼接

@@ -282,9 +282,9 @@ public class UIGameOver : MonoBehaviour
     private void Jixugame_coin()
     {
 
-        // More coins than the current price are required; the price was fixed when the death panel
+        // Coins covering the current price are required; the price was fixed when the death panel
         // opened.
-        if (PlayerPrefs.GetInt("金币") > resCoinNow)
+        if (PlayerPrefs.GetInt("金币") >= resCoinNow)
         {
             StopAllCoroutines();
             PlayerPrefs.SetInt("金币", PlayerPrefs.GetInt("金币")-resCoinNow);

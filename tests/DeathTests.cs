@@ -110,11 +110,12 @@ public class DeathTests : Launch
         Assert.Equal(new[] { 100, 100, 200, 200, 300 }, prices);
         Assert.Equal(1000 - 900, PlayerPrefs.GetInt("金币"));
 
-        // Coins must be more than the price, not equal to it.
+        // Coins equal to the price pay for the revive.
         Die();
         PlayerPrefs.SetInt("金币", 300);
         Click("CoinButton");
-        Assert.NotNull(Find("GameOverUI"));
+        Assert.Null(Find("GameOverUI"));
+        Assert.Equal(0, PlayerPrefs.GetInt("金币"));
     }
 
     static void Closed(int stamina, float countdown, double minutesAgo)
@@ -131,14 +132,14 @@ public class DeathTests : Launch
         Wait(0.6);
         Assert.Equal("5   已满", Text("VitalityTimeText"));
 
-        // Closed for 17 minutes with 2 points and 4 minutes to the next: one point, 7 minutes carried over.
+        // Closed for 17 minutes with 2 points and 4 minutes to the next: points at 4 and 14, 7 minutes to go.
         Closed(2, 4, 17);
-        Assert.Equal("3", Text("VitalityText"));
+        Assert.Equal("4", Text("VitalityText"));
         Wait(0.6);
-        Assert.StartsWith("3  7:0", Text("VitalityTimeText"));
+        Assert.StartsWith("4  6:5", Text("VitalityTimeText"));
 
         // A countdown that runs out gives a point and starts the next.
-        Closed(3, 0.01f, 0);
+        Closed(3, 0.03f, 0);
         for (int i = 0; i < 30 && PlayerPrefs.GetInt("体力") == 3; i++)
             Wait(0.1);
         Assert.Equal(4, PlayerPrefs.GetInt("体力"));
@@ -157,7 +158,7 @@ public class DeathTests : Launch
 
         Closed(1, 4, 3);
         Assert.Equal(1, PlayerPrefs.GetInt("体力"));
-        Assert.Equal(3, TssSystem.waitTimeToVitality, 1);
+        Assert.Equal(1, TssSystem.waitTimeToVitality, 1);
 
         Closed(7, 4, 60);
         Assert.Equal(5, PlayerPrefs.GetInt("体力"));
