@@ -549,7 +549,7 @@ public class GamepLevel : MonoBehaviour
         var me=makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
         // Picks a random child SpriteRenderer of makeheroAndbuffPosS as the drop point; with none,
         // indexing throws.
-        Instantiate(heroBuffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
+        Instantiate(heroBuffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
     }
 
     void GotoMakebuffbuff(int max)
@@ -558,7 +558,7 @@ public class GamepLevel : MonoBehaviour
         if (allbuffS < max)
         {
             var me = makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
-            Instantiate(buffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
+            Instantiate(buffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
         }
     }
 

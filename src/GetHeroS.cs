@@ -10,9 +10,15 @@ public class GetHeroS : MonoBehaviour
         // Starts wandering after 1.5 s and picks a new heading every 4 s; the pickup expires after
         // buffdestroyTime.
         InvokeRepeating(nameof(randomMove),1.5f,4);
-        // Raises nowMaxheroBuff; a pickup taken by the player lowers it again.
+        // Raises nowMaxheroBuff; a pickup taken by the player or expiring lowers it again.
         Invoke(nameof(countAdd),0.1f);
-        Destroy(gameObject, eventhings.buffdestroyTime);
+        Invoke(nameof(expire), eventhings.buffdestroyTime);
+    }
+
+    private void expire()
+    {
+        GamepLevel._gamepLevel.nowMaxheroBuff -= 1;
+        Destroy(gameObject);
     }
 
     private void countAdd()

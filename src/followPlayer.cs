@@ -224,10 +224,15 @@ public class followPlayer : MonoBehaviour
 
     /// <summary>
     /// Effects spawn only on the first call; repeat calls just restart the timer. myhitMon's
-    /// collider is off while active.
+    /// collider is off while active. A charge ends first, as Nowcharge ends invincibility, since
+    /// both share the effect fields.
     /// </summary>
     public void NowInvincible()
     {
+        if (imCharge)
+        {
+            ChargeOFF();
+        }
         if (!imWUDI)
         {
             myhitMon.GetComponent<CircleCollider2D>().enabled = false;

@@ -163,10 +163,20 @@ public class move : MonoBehaviour
     int imCharge = 0;
     /// <summary>
     /// Only the first call spawns effects and turns off the hit collider; calls during
-    /// invincibility only restart the timer, e.g. 3 s gives 150 steps.
+    /// invincibility only restart the timer, e.g. 3 s gives 150 steps. A charge or its cooldown
+    /// ends first, as Nowcharge ends invincibility, since both share the effect fields.
     /// </summary>
     public void NowInvincible()
     {
+        if (imCharge != 0)
+        {
+            StopAllCoroutines();
+            imCharge = 0;
+            myAttMon.GetComponent<CircleCollider2D>().enabled = false;
+            eventhings.PlayerAllSpeed = 1;
+            Destroy(mywudi_chong_spine01);
+            Destroy(mywudi_chong_spine02);
+        }
         if (!imWUDI)
         {
             // Disabling this collider is what makes the player immune; InvincibleOFF turns it back
@@ -238,7 +248,9 @@ public class move : MonoBehaviour
         else if (imCharge == 2)
         {
             // The glow effect from the earlier charge is still alive here, so only the shock
-            // effect is recreated.
+            // effect is recreated. The cooldown's ChargeOFF is stopped, so it cannot end a later
+            // cooldown early.
+            StopAllCoroutines();
             chargeTime = (int)Mathf.Abs(everSkillS.chargeTime * 50);
             imCharge = 1;
             myhitMon.GetComponent<CircleCollider2D>().enabled = false;
@@ -268,8 +280,8 @@ public class move : MonoBehaviour
     public IEnumerator ChargeOFF()
     {
         yield return new WaitForSeconds(everSkillS.chargeTimeEnd);
-        // If charging restarted during the wait, imCharge is 1 again and this does nothing, so it
-        // cannot cancel the new charge.
+        // Nowcharge and NowInvincible stop this wait when they end the cooldown, so it ends only its
+        // own.
         if (imCharge == 2)
         {
             imCharge = 0;

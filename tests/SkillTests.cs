@@ -13,7 +13,7 @@ public class SkillTests : Launch
         thisBuff buff = null;
         while (buff == null)
         {
-            buff = Spawn("BuffPickup", Player.position.x, Player.position.y + 0.5f, eventhings.AllmonsterS_GameObject).GetComponent<thisBuff>();
+            buff = Spawn("BuffPickup", Player.position.x, Player.position.y + 0.5f, eventhings.AllotherS_GameObject).GetComponent<thisBuff>();
             Host.Frame();
         }
         buff.myID = skill;
@@ -156,18 +156,38 @@ public class SkillTests : Launch
         Assert.Equal(1f, eventhings.PlayerAllSpeed);
         Wait(1.1);
         Assert.True(hit.enabled && !attack.enabled);
+
+        // Invincibility ends a hero's charge and the player's cooldown: they stay safe to its end and leave no effect.
+        followPlayer hero = Spawn("Hero", 0, -1, eventhings.AllotherS_GameObject).GetComponent<followPlayer>();
+        CircleCollider2D heroHit = hero.myhitMon.GetComponent<CircleCollider2D>();
+        Wait(0.1);
+        Player.SendMessage("Nowcharge");
+        hero.SendMessage("Nowcharge");
+        Wait(1);
+        hero.SendMessage("NowInvincible");
+        Wait(1.5);
+        Player.SendMessage("NowInvincible");
+        Wait(1);
+        Assert.False(hit.enabled || heroHit.enabled);
+        Wait(2.2);
+        Assert.True(hit.enabled && heroHit.enabled);
+        Assert.Equal(0, Count("WudiChong(Clone)"));
     }
 
     [Fact]
     public void PickupCountStaysBalanced()
     {
         QuietRun();
-        var pickups = Enumerable.Range(0, 12).Select(i => Spawn("BuffPickup", -4 + i % 4 * 2, 4, eventhings.AllmonsterS_GameObject)).ToList();
+        var pickups = Enumerable.Range(0, 12).Select(i => Spawn("BuffPickup", -4 + i % 4 * 2, 4, eventhings.AllotherS_GameObject)).ToList();
+        Spawn("HeroPickup", -4, -4, eventhings.AllotherS_GameObject);
         Host.Frame();
         int alive = pickups.Count(p => p != null);
         Assert.InRange(alive, 1, 11);
         Assert.Equal(alive, Level.allbuffS);
+        Wait(1);
+        Assert.Equal(1, Level.nowMaxheroBuff);
         Wait(eventhings.buffdestroyTime);
         Assert.Equal(0, Level.allbuffS);
+        Assert.Equal(0, Level.nowMaxheroBuff);
     }
 }
