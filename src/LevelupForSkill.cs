@@ -35,10 +35,10 @@ public class LevelupForSkill : MonoBehaviour
 
     private void upUI()
     {
+        eventhings.Startskillpoint--;
         text_skillpoint.text = "技能点：" + eventhings.Startskillpoint + " 点";
-        // The test uses the value before the decrement, so the panel slides away only once the
-        // count had already reached 0.
-        if (eventhings.Startskillpoint-- < 1)
+        // The panel slides away once the last point is spent.
+        if (eventhings.Startskillpoint < 1)
         {
              text_skillpoint.text = "技能点：" + eventhings.Startskillpoint + " 点";
             InvokeRepeating("moveDownUI", 0, 0.05f);

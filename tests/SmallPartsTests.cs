@@ -42,13 +42,14 @@ public class SmallPartsTests : Launch
         Assert.InRange(up - down, 170f, 200f);
         Assert.True(down < 0 && up > 0, "below the screen, then on it");
         Assert.Equal("技能点：3 点", Text("SkillPointText"));
-        foreach (string button in new[] { "SkillPoint1", "SkillPoint2", "SkillPoint3" })
-            Click(button);
-        Assert.Equal(0, eventhings.Startskillpoint);
+        Click("SkillPoint1");
+        Assert.Equal("技能点：2 点", Text("SkillPointText"));
+        Click("SkillPoint2");
         Wait(1.2);
         Assert.Equal(up, Find("SkillPointPanel").transform.position.y);
 
-        Click("SkillPoint2");
+        Click("SkillPoint3");
+        Assert.Equal("技能点：0 点", Text("SkillPointText"));
         Wait(1.2);
         Assert.Equal(down, Find("SkillPointPanel").transform.position.y, 0);
     }
