@@ -109,6 +109,7 @@ public class MonHP : MonoBehaviour
         {
             print("怪物动画出错");
         }
+        myHP -= reduceHP;
         if (myHP <= 0)
         {
             myHP = 0;

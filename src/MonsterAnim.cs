@@ -21,10 +21,10 @@ public class MonsterAnim : MonoBehaviour
     {
         if(canDoAnim)
         {
-            myAnimator.SetFloat("x", eventhings.playerPos.x - transform.localPosition.x);
-            myAnimator.SetFloat("y", eventhings.playerPos.y - transform.localPosition.y);
+            myAnimator.SetFloat("x", eventhings.playerPos.x - transform.position.x);
+            myAnimator.SetFloat("y", eventhings.playerPos.y - transform.position.y);
             
-            if(eventhings.playerPos.x - transform.localPosition.x < 0f)
+            if(eventhings.playerPos.x - transform.position.x < 0f)
             {
                 transform.rotation = Quaternion.Euler(0f,180f,0f);
             }else

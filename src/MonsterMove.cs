@@ -174,6 +174,7 @@ public class MonsterMove : MonoBehaviour
 
         float myrandomGaptime = Random.Range(eventhings.chongfengminTime, eventhings.chongfengmaxTime);
 
+        time1 = mylongmoveTime * myrandomGaptime;
         canRotationToPlayer = true;
         
     }

@@ -84,7 +84,7 @@ public class UIstat : MonoBehaviour
     public void theEixtbutton()
     { 
         logoimage.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        allbutton.GetComponent<RectTransform>().localPosition = allbutton.GetComponent<RectTransform>().localPosition;
+        allbutton.GetComponent<RectTransform>().localPosition = uiPosition.localPosition;
     }
 
     /// <summary>
