@@ -215,7 +215,7 @@ public class GamepLevel : MonoBehaviour
 
                 // A monster gets the level total divided by a random float, e.g. 1000 / 8 = 125
                 // HP.
-                myMaxhp = (long)Mathf.Round((float)(thislevelMonsterMaxHP / Random.Range(eventhings.maxMonsterHP, eventhings.minMonsterHP)));
+                myMaxhp = (long)Mathf.Round(thislevelMonsterMaxHP / Random.Range(eventhings.maxMonsterHP, eventhings.minMonsterHP));
                 // A share that rounds to zero ends this pass.
                 if (myMaxhp <= 0L)
                 {
@@ -625,27 +625,27 @@ public class GamepLevel : MonoBehaviour
                 // Blue share falls by xiaolvless per level down to xiaolvminimum. Math.Round
                 // rounds halves to even: 60 with xiaolvless 2.5 and l 3 gives 7.5, which rounds to
                 // 8, so 52.
-                if (everEndless.xiaolv - (int)Math.Round((double)(everEndless.xiaolvless * l)) < everEndless.xiaolvminimum)
+                if (everEndless.xiaolv - (int)Math.Round(everEndless.xiaolvless * l) < everEndless.xiaolvminimum)
                 {
                     xiaolv = everEndless.xiaolvminimum;
                 }
                 else
                 {
-                    xiaolv = everEndless.xiaolv - (int)Math.Round((double)(everEndless.xiaolvless * l));
+                    xiaolv = everEndless.xiaolv - (int)Math.Round(everEndless.xiaolvless * l);
                 }
 
                 // Red share is clamped between xiaolanminimum and xiaolanmaxmum.
-                if (everEndless.xiaolan - (int)Math.Round((double)(everEndless.xiaolanless * l)) < everEndless.xiaolanminimum)
+                if (everEndless.xiaolan - (int)Math.Round(everEndless.xiaolanless * l) < everEndless.xiaolanminimum)
                 {
                     xiaolan = everEndless.xiaolanminimum;
                 }
-                else if (everEndless.xiaolan - (int)Math.Round((double)(everEndless.xiaolanless * l)) > everEndless.xiaolanmaxmum)
+                else if (everEndless.xiaolan - (int)Math.Round(everEndless.xiaolanless * l) > everEndless.xiaolanmaxmum)
                 {
                     xiaolan = everEndless.xiaolanmaxmum;
                 }
                 else
                 {
-                    xiaolan = everEndless.xiaolan - (int)Math.Round((double)(everEndless.xiaolanless * l));
+                    xiaolan = everEndless.xiaolan - (int)Math.Round(everEndless.xiaolanless * l);
 
                 }
 

@@ -58,7 +58,7 @@ public class MonHP : MonoBehaviour
         {
             // MaxmyHP still equals myHP here, so for base 10, level 3 and addHPEndlesslevel 0.2
             // the result is 10 + round(3*0.2*10) = 16.
-            MaxmyHP = myHP = myHP + (long)System.Math.Round((GamepLevel._gamepLevel.gameEndlessLevel * everEndless.addHPEndlesslevel * MaxmyHP));
+            MaxmyHP = myHP = myHP + (long)System.Math.Round(GamepLevel._gamepLevel.gameEndlessLevel * everEndless.addHPEndlesslevel * MaxmyHP);
         }
         myHPui = GetComponentInChildren<TextMeshProUGUI>();
         myHPui.text = myHP.ToString();

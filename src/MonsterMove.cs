@@ -47,7 +47,7 @@ public class MonsterMove : MonoBehaviour
                 myAI = 1;
                 break;
             case "NewMonster02(Clone)":
-                nowSpeed = Random.Range(eventhings.MonsterMoveSpeed01 / 1.3f, eventhings.MonsterMoveSpeed01 * 1.3f); ;
+                nowSpeed = Random.Range(eventhings.MonsterMoveSpeed01 / 1.3f, eventhings.MonsterMoveSpeed01 * 1.3f);
                 myAI = 1;
                 break;
             case "NewMonster03(Clone)":

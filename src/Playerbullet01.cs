@@ -23,7 +23,7 @@ public class Playerbullet01 : MonoBehaviour
         if (myAnim&&!doAnim)
         {
             doAnim = true;
-            myAnim.SetBool("bullet01", true); ;
+            myAnim.SetBool("bullet01", true);
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)

@@ -29,7 +29,7 @@ public class PlayerbulletICE02 : MonoBehaviour
         if (myAnim && !doAnim)
         {
             doAnim = true;
-            myAnim.SetBool("bullet02", true); ;
+            myAnim.SetBool("bullet02", true);
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)
