@@ -211,11 +211,9 @@ public class GamepLevel : MonoBehaviour
             if (allMonster < eventhings.theMaxMonsters & thislevelMonsterNowHP > 0L & Random.Range(0, eventhings.randomMonRange) == 0)
             {
                 GameObject gameObject;
-                long myMaxhp;
-
                 // A monster gets the level total divided by a random float, e.g. 1000 / 8 = 125
                 // HP.
-                myMaxhp = (long)Mathf.Round(thislevelMonsterMaxHP / Random.Range(eventhings.maxMonsterHP, eventhings.minMonsterHP));
+                long myMaxhp = (long)Mathf.Round(thislevelMonsterMaxHP / Random.Range(eventhings.maxMonsterHP, eventhings.minMonsterHP));
                 // A share that rounds to zero ends this pass.
                 if (myMaxhp <= 0L)
                 {

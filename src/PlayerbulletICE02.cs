@@ -39,7 +39,7 @@ public class PlayerbulletICE02 : MonoBehaviour
         // Id 2 keeps the blast in place after its target is destroyed instead of removing it.
         BulletAoe.GetComponent<aoe_bullet>().aoeID = 2;
         BulletAoe.GetComponent<aoe_bullet>().targetMon = collision.transform;
-        var hitcoll = Instantiate(myhitColl, collision.transform.position, Quaternion.identity);
+        Instantiate(myhitColl, collision.transform.position, Quaternion.identity);
         Destroy(gameObject);
     }
 }

@@ -121,9 +121,8 @@ public class TssSystem : MonoBehaviour
         if (strLastTime != "")
         {
             DateTime lastTime = Convert.ToDateTime(strLastTime);//上次离线日期格式转换
-            DateTime time = Convert.ToDateTime(time_now);//当前在线日期格式转换
             TimeSpan ts1 = new TimeSpan(lastTime.Ticks);
-            TimeSpan ts2 = new TimeSpan(time.Ticks);
+            TimeSpan ts2 = new TimeSpan(time_now.Ticks);
             // Offline time is in minutes, the same unit as getVitalityTime and the countdown.
             dTime = ts2.Subtract(ts1).TotalMinutes ;//离线时间换算成分钟
         }

@@ -216,12 +216,10 @@ public class shoot : MonoBehaviour
         {
             if (gameObject.name == "HeroForPlayer(Clone)")
             {
-                float _angle = JoyStick.angle;
                 Vector2 hv2 = new Vector2(JoyStick.h, JoyStick.v);
                 if (hv2.sqrMagnitude > 0.02f)
                 {
-                    _angle = JoyStick.angle;
-                    Quaternion q = Quaternion.Euler(0, 0, _angle);
+                    Quaternion q = Quaternion.Euler(0, 0, JoyStick.angle);
                     transform.rotation = Quaternion.Slerp(transform.rotation, q, eventhings.Attackrotation / 10f);
                 }
             }
