@@ -210,7 +210,7 @@ public class GamepLevel : MonoBehaviour
             }
             if (allMonster < eventhings.theMaxMonsters & thislevelMonsterNowHP > 0L & Random.Range(0, eventhings.randomMonRange) == 0)
             {
-                GameObject gameObject;
+                GameObject monster;
                 // A monster gets the level total divided by a random float, e.g. 1000 / 8 = 125
                 // HP.
                 long myMaxhp = (long)Mathf.Round(thislevelMonsterMaxHP / Random.Range(eventhings.maxMonsterHP, eventhings.minMonsterHP));
@@ -222,14 +222,14 @@ public class GamepLevel : MonoBehaviour
                 // 1 in GetBigMonster chance of Mon02.
                 if (Random.Range(0, eventhings.GetBigMonster) == 0)
                 {
-                    gameObject = Instantiate(Mon02, item.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
-                    gameObject.GetComponent<MonHP>().id = 2;
+                    monster = Instantiate(Mon02, item.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
+                    monster.GetComponent<MonHP>().id = 2;
                     thisboNowMonster++;
                 }
                 else
                 {
-                    gameObject = Instantiate(Mon01, item.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
-                    gameObject.GetComponent<MonHP>().id = 1;
+                    monster = Instantiate(Mon01, item.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
+                    monster.GetComponent<MonHP>().id = 1;
                     thisboNowMonster++;
                 }
 
@@ -237,14 +237,14 @@ public class GamepLevel : MonoBehaviour
                 // 80 left), this monster takes all 80 and the pool empties.
                 if (thislevelMonsterMaxHP / eventhings.maxMonsterHP >= thislevelMonsterNowHP)
                 {
-                    gameObject.GetComponent<MonHP>().myHP = thislevelMonsterNowHP;
+                    monster.GetComponent<MonHP>().myHP = thislevelMonsterNowHP;
                     thislevelMonsterNowHP = 0L;
                     break;
                 }
                 if (thislevelMonsterMaxHP >= myMaxhp)
                 {
                     thislevelMonsterNowHP -= myMaxhp;
-                    gameObject.GetComponent<MonHP>().myHP = gameObject.GetComponent<MonHP>().MaxmyHP = myMaxhp;
+                    monster.GetComponent<MonHP>().myHP = monster.GetComponent<MonHP>().MaxmyHP = myMaxhp;
                 }
             }
         }
@@ -544,10 +544,10 @@ public class GamepLevel : MonoBehaviour
 
     void GotoMakeherobuff()
     {
-        var me=makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
+        var dropPosS=makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
         // Picks a random child SpriteRenderer of makeheroAndbuffPosS as the drop point; with none,
         // indexing throws.
-        Instantiate(heroBuffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
+        Instantiate(heroBuffprefab, dropPosS[Random.Range(0, dropPosS.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
     }
 
     void GotoMakebuffbuff(int max)
@@ -555,14 +555,14 @@ public class GamepLevel : MonoBehaviour
         // Spawns only while the buff count is below max.
         if (allbuffS < max)
         {
-            var me = makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
-            Instantiate(buffprefab, me[Random.Range(0, me.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
+            var dropPosS = makeheroAndbuffPosS.GetComponentsInChildren<SpriteRenderer>();
+            Instantiate(buffprefab, dropPosS[Random.Range(0, dropPosS.Length)].gameObject.transform.position, Quaternion.identity, eventhings.AllotherS_GameObject.transform);
         }
     }
 
     void MakeAmonster(SpriteRenderer pos)//跳出来一个怪
     {
-        int a;//为接下来的随机数做准备
+        int monID;//为接下来的随机数做准备
         //根据关卡白名单
         string[] MonUnlockedList = mytxt_controller.GetEndless_difficulty(gameEndlessLevel).type.Split('|');//把该关卡怪物的情况读入
         List<GameObject> MonUnlockedGameobjectList = new List<GameObject>();//可以刷到的怪物和相应情况的list
@@ -601,18 +601,18 @@ public class GamepLevel : MonoBehaviour
         {
             case 1:
                 mon = Mon01;//蓝怪
-                a = 2;
+                monID = 2;
                 break;
             case 2:
                 if (i100 <= 70)
                 {
                     mon = Mon01;//蓝怪
-                    a = 2;
+                    monID = 2;
                 }
                 else
                 {
                     mon = Mon02;//红怪
-                    a = 1;
+                    monID = 1;
                 }
                 break;
             case 3:
@@ -652,40 +652,40 @@ public class GamepLevel : MonoBehaviour
                 if (i100 <= xiaolv)
                 {
                     mon = Mon01;//蓝怪
-                    a = 2;
+                    monID = 2;
                 }
                 else if (i100 <= xiaolan + xiaolv)
                 {
                     mon = Mon02;//红怪
-                    a = 1;
+                    monID = 1;
                 }
                 else
                 {
                     mon = Mon03;//黄怪
-                    a = 3;
+                    monID = 3;
                 }
                 break;
             default:
-                a = 1;
+                monID = 1;
                 Debug.LogError(gameObject + "关卡刷怪出错了");
                 break;
         }
 
         // Float Range includes both ends, so 0.01 to 2.01 s.
         float T = Random.Range(0.01f, 2.01f);
-        StartCoroutine(RandomMonTime(mon, T, a, pos));//在0.01-2秒填入敌人
+        StartCoroutine(RandomMonTime(mon, T, monID, pos));//在0.01-2秒填入敌人
     }
 
-    IEnumerator RandomMonTime(GameObject whtchMon, float f, int iD, SpriteRenderer pos)
+    IEnumerator RandomMonTime(GameObject whichMon, float f, int iD, SpriteRenderer pos)
     {
         yield return new WaitForSeconds(f);
-        var a = Instantiate(whtchMon, pos.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
-        a.GetComponent<MonHP>().id = iD;
+        var monster = Instantiate(whichMon, pos.gameObject.transform.position, Quaternion.identity, eventhings.AllmonsterS_GameObject.transform);
+        monster.GetComponent<MonHP>().id = iD;
         // A monster landing within 2 units of the player is removed at once and counted off again.
-        if (Vector2.Distance(a.transform.position, eventhings.playerPos) <= 2f)
+        if (Vector2.Distance(monster.transform.position, eventhings.playerPos) <= 2f)
         {
             allMonster -= 1;
-            Destroy(a);
+            Destroy(monster);
         }
 
     }

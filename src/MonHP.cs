@@ -22,7 +22,7 @@ public class MonHP : MonoBehaviour
     public Animator myAnim,myAnim2;
     public GameObject effectsMonsterDead;
 
-    bool imOK01 = true;
+    bool notInHeidong = true;
     bool Imdead;
 
     private void Awake()
@@ -222,11 +222,11 @@ public class MonHP : MonoBehaviour
 
     public void startONheidong(Vector2 posHeidong)
     {
-        if (imOK01)
+        if (notInHeidong)
         {
             // Only the first pull acts. Colliders and movement go off so nothing else moves or
             // hits it meanwhile.
-            imOK01 = false;
+            notInHeidong = false;
             //这里防止被再次吸引
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
             gameObject.GetComponent<CircleCollider2D>().enabled = false;

@@ -50,16 +50,16 @@ public class NeatBrushMonsterS : MonoBehaviour
         int i;
 
         Vector2 goTopos = RandomDirection(out v2, out euler, out i);//获取位置
-        MonsterNest F = Instantiate(RanNest(i), goTopos, Quaternion.Euler(0, 0, euler), eventhings.AllmonsterS_GameObject.transform).GetComponent<MonsterNest>();//生成巢穴
+        MonsterNest nest = Instantiate(RanNest(i), goTopos, Quaternion.Euler(0, 0, euler), eventhings.AllmonsterS_GameObject.transform).GetComponent<MonsterNest>();//生成巢穴
         // The nest travels between its spawn point and this far end.
-        F.targetPos = v2;
+        nest.targetPos = v2;
 
         // 1 in 4 chance of mons01, otherwise mons02.
-        GameObject g1 = Random.Range(0, 4) == 0 ? mons01 : mons02;//判定生成的小怪是什么
-        foreach (var item in F.myPosS)
+        GameObject monPrefab = Random.Range(0, 4) == 0 ? mons01 : mons02;//判定生成的小怪是什么
+        foreach (var item in nest.myPosS)
         {
             // Monsters are parented to their slot so MonsterNest.DesMe can find them.
-            Instantiate(g1, item.position, Quaternion.identity, item).GetComponent<MonsterMove>().myAI = 3;
+            Instantiate(monPrefab, item.position, Quaternion.identity, item).GetComponent<MonsterMove>().myAI = 3;
         }
     }
 

@@ -59,7 +59,7 @@ public class Skillbullet05 : MonoBehaviour
 
     }
 
-    Vector2 TandomV2()
+    Vector2 RandomV2()
     {
         int a = Random.Range(1,5);
         Vector2 v2 = new Vector2(Random.Range(-0.2f,0.2f),Random.Range(-0.2f,0.2f));

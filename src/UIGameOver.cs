@@ -59,7 +59,7 @@ public class UIGameOver : MonoBehaviour
 
         tili_Button.onClick.AddListener(Jixugame_tili);
         coin_Button.onClick.AddListener(Jixugame_coin);
-        endGame_button.onClick.AddListener(BlackButton);
+        endGame_button.onClick.AddListener(BackButton);
         gameOverUI.SetActive(false);
         settlementUI.SetActive(false);
     }
@@ -114,7 +114,7 @@ public class UIGameOver : MonoBehaviour
             imdead = false;
             gameOverUI.SetActive(false);
             GoTosettlementUI();
-            // Gameplay stays fully stopped behind the results screen until BlackButton sets
+            // Gameplay stays fully stopped behind the results screen until BackButton sets
             // timeScale back to 1.
             Time.timeScale = 0;
         }
@@ -164,7 +164,7 @@ public class UIGameOver : MonoBehaviour
     }
 
     /// <summary>点击结算按钮游戏</summary>
-    private void BlackButton()
+    private void BackButton()
     {
         // This undoes the timeScale of 0 left by the results screen.
         Time.timeScale = 1;
@@ -213,18 +213,18 @@ public class UIGameOver : MonoBehaviour
         GamepLevel._gamepLevel.allMonster = 0;
         // Destroy is deferred to the end of the frame, so indexes stay valid while the loop runs
         // over the captured count.
-        int num = eventhings.allbulletS_GameObject.transform.childCount;
-        for (int i = 0; i < num; i++)
+        int bulletCount = eventhings.allbulletS_GameObject.transform.childCount;
+        for (int i = 0; i < bulletCount; i++)
         {
             Destroy(eventhings.allbulletS_GameObject.transform.GetChild(i).gameObject);
         }
-        int num2 = eventhings.AllmonsterS_GameObject.transform.childCount;
-        for (int i = 0; i < num2; i++)
+        int monsterCount = eventhings.AllmonsterS_GameObject.transform.childCount;
+        for (int i = 0; i < monsterCount; i++)
         {
             Destroy(eventhings.AllmonsterS_GameObject.transform.GetChild(i).gameObject);
         }
-        int num3 = eventhings.AllotherS_GameObject.transform.childCount;
-        for (int i = 0; i < num3; i++)
+        int otherCount = eventhings.AllotherS_GameObject.transform.childCount;
+        for (int i = 0; i < otherCount; i++)
         {
             Destroy(eventhings.AllotherS_GameObject.transform.GetChild(i).gameObject);
         }

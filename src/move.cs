@@ -37,13 +37,13 @@ public class move : MonoBehaviour
         // collision pushes would otherwise keep drifting the player.
         InvokeRepeating("cleanRigbady", 1, 1);
 
-        zhonglibutton.onClick.AddListener(cced);
+        zhonglibutton.onClick.AddListener(switchZhongli);
     }
 
     /// <summary>
     /// Toggles between tilt and joystick control.
     /// </summary>
-    void cced()
+    void switchZhongli()
     {
         if (zhongli)
             zhongli = false;

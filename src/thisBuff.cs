@@ -156,9 +156,9 @@ public class thisBuff : MonoBehaviour
         if(collision.gameObject.tag == "buffwall")
         {
             // 自动转弯
-            Vector3 olayr = eventhings.playercq.transform.position - transform.position;
-            olayr.z = 0;
-            float tAngle= Vector3.SignedAngle(Vector3.up,olayr,Vector3.forward);
+            Vector3 toPlayer = eventhings.playercq.transform.position - transform.position;
+            toPlayer.z = 0;
+            float tAngle= Vector3.SignedAngle(Vector3.up,toPlayer,Vector3.forward);
             
             Quaternion tq= Quaternion.Euler(0,0,tAngle);
 
