@@ -144,8 +144,7 @@ public class GamepLevel : MonoBehaviour
     private IEnumerator chushibuffshuaxin()
     {
         // The first buff comes 2 to 4 s in; the slower buff ticker starts 7 s after that.
-        float a=  Random.Range(2f, 4f);
-        yield return new WaitForSeconds(a);
+        yield return new WaitForSeconds(Random.Range(2f, 4f));
         GotoMakebuffbuff(1);
         yield return new WaitForSeconds(7f);
         StartCoroutine(RuntoMakebuffEndless02());

@@ -145,11 +145,11 @@ public class TssSystem : MonoBehaviour
             else if(dTime < alltime && dTime > PlayerPrefs.GetFloat("退出时倒计时"))
             {
                 // 退出游戏时间大于增加1点体力时间
-                int aconst = (int)((dTime - PlayerPrefs.GetFloat("退出时倒计时")) / getVitalityTime) + 1 + PlayerPrefs.GetInt("体力");
+                int newVitality = (int)((dTime - PlayerPrefs.GetFloat("退出时倒计时")) / getVitalityTime) + 1 + PlayerPrefs.GetInt("体力");
                 // Example: stamina 2 of 5, saved countdown 4, offline 17. Then alltime is 4 + 2×10
                 // = 24, the countdown gives one point at 4 and another at 14, so stamina becomes 4
                 // and 7 minutes remain to the next. Offline 24 or more fills stamina.
-                PlayerPrefs.SetInt("体力",aconst);
+                PlayerPrefs.SetInt("体力",newVitality);
                 // 获取到血量之后 增加体力系统的 代加载时间
                 youliang = getVitalityTime - (dTime - PlayerPrefs.GetFloat("退出时倒计时")) % getVitalityTime;
             }
